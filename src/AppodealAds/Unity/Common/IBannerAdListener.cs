@@ -1,0 +1,12 @@
+namespace AppodealAds.Unity.Common {
+
+	/// <summary>
+	/// Callbacks for the banner ad lifecycle.
+	/// </summary>
+	public interface IBannerAdListener {
+		void onBannerLoaded();
+		void onBannerFailedToLoad();
+		void onBannerShown();
+		void onBannerClicked();
+	}
+}
