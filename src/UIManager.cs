@@ -83,8 +83,8 @@ public class UIManager : MonoBehaviour {
 
 		// The flag is cleared before the coin flip, so the 50% interstitial chance happens at most
 		// once per flag set.
-		if (PlayerPrefs.GetInt ("loadonstart") == 1) {
-			PlayerPrefs.SetInt ("loadonstart",0);
+		if (PlayerPrefs.GetInt ("AdOnLoad") == 1) {
+			PlayerPrefs.SetInt ("AdOnLoad",0);
 			if(Random.Range(0,2)== 0)
 			{
 				AppodealDemo.instance.showInterstitial ();
