@@ -46,11 +46,6 @@ public class QuestionAndAnswersManager : MonoBehaviour {
 		UIManager.instance.opt2.text = parts[2];
 		UIManager.instance.opt3.text = parts[3];
 		UIManager.instance.opt4.text = parts[4];
-		// Options blanked by 50:50 on the last question become clickable again.
-		UIManager.instance.opt1.parent.GetComponent<Collider>().enabled = true;
-		UIManager.instance.opt2.parent.GetComponent<Collider>().enabled = true;
-		UIManager.instance.opt3.parent.GetComponent<Collider>().enabled = true;
-		UIManager.instance.opt4.parent.GetComponent<Collider>().enabled = true;
 		trueAnswer = parts[int.Parse(parts[5])];
 		priceMoneyLong = long.Parse(priceMoneyLadder[queNo - 1].Replace(",", ""));
 		UIManager.instance.priceMoneyAlphaSetup(queNo - 1);

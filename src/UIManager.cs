@@ -314,6 +314,11 @@ public class UIManager : MonoBehaviour {
 	
 				
 				QuestionAndAnswersManager.instance.loadTheGun ();
+				// Options blanked by 50:50 become clickable again, as after a change of question.
+				opt1.parent.GetComponent<Collider>().enabled = true;
+				opt2.parent.GetComponent<Collider>().enabled = true;
+				opt3.parent.GetComponent<Collider>().enabled = true;
+				opt4.parent.GetComponent<Collider>().enabled = true;
 				queAnsPanel.alpha = 1f;
 			
 			}

@@ -92,7 +92,7 @@ namespace UnityEngine {
 	public static class Input {
 		public static KeyCode held;
 		public static bool mouseDown;
-		public static bool GetKey(KeyCode key) => key != KeyCode.None && key == held;
+		public static bool GetKey(KeyCode key) => key == held;
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 	}
 
