@@ -1,5 +1,5 @@
-// The start: a console host doing the engine's part. It builds the quiz scene, wiring the scripts'
-// public fields and the buttons' handlers, and plays it by commands read from standard input.
+// The start: a console host that builds the quiz scene as the engine would, wiring the scripts'
+// public fields, and plays it by commands read from standard input.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -100,9 +100,8 @@ public class UIManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Escape is polled with GetKey, so while it is held the dialog is reopened every frame.
 		// This is skipped while the home sprite is visible.
-		if (Input.GetKey (KeyCode.Escape) && HomeScreenUI.instance.homeSprite.gameObject.activeSelf == false) {
+		if (Input.GetKeyDown (KeyCode.Escape) && HomeScreenUI.instance.homeSprite.gameObject.activeSelf == false) {
 			requestNo = 15;
 			requestString.text = "Are you sure ? you want to leave the game ?";
 			surityPanel.gameObject.SetActive(true);
@@ -253,6 +252,8 @@ public class UIManager : MonoBehaviour {
 				// off so they do not carry over to the next question.
 				if(lifePhoneUsed)
 				{
+					StopAllCoroutines();
+					phonePanel.gameObject.SetActive(false);
 					connectingLable.gameObject.SetActive(false);
 					lifePhone.GetComponent<TweenScale>().enabled = false;
 					

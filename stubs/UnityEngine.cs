@@ -50,7 +50,12 @@ namespace UnityEngine {
 		internal bool started;
 		internal void Call(string message) =>
 			GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(this, null);
-		public void StartCoroutine(IEnumerator routine) => Engine.Resume(routine);
+		internal readonly List<(IEnumerator routine, float due)> coroutines = new();
+		public void StartCoroutine(IEnumerator routine) {
+			if (routine.MoveNext())
+				coroutines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+		}
+		public void StopAllCoroutines() => coroutines.Clear();
 	}
 	public class Collider : Component { public bool enabled = true; }
 	public class Camera : Behaviour { }
@@ -88,11 +93,12 @@ namespace UnityEngine {
 		public static int Range(int min, int max) => random.Next(min, max);
 	}
 
-	/// <summary>Set by the host for the coming frame.</summary>
+	/// <summary>held and mouseDown are set by the host for the coming frame.</summary>
 	public static class Input {
-		public static KeyCode held;
+		public static KeyCode held, last;
 		public static bool mouseDown;
 		public static bool GetKey(KeyCode key) => key == held;
+		public static bool GetKeyDown(KeyCode key) => key == held && key != last;
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 	}
 
@@ -123,14 +129,10 @@ namespace UnityEngine {
 		public static void LoadLevel(int level) => Engine.reload = true;
 	}
 
-	/// <summary>
-	/// The engine's loop. LoadLevel drops every object and runs the scene's build method afresh at a
-	/// frame's start or end, so it is safe inside a frame or a click. Static fields survive.
-	/// </summary>
+	/// <summary>The engine's loop. LoadLevel rebuilds the scene at a frame's start or end; statics survive.</summary>
 	public static class Engine {
 		public const float step = 0.1f;
 		public static readonly List<GameObject> objects = new List<GameObject>();
-		static readonly List<(IEnumerator routine, float due)> coroutines = new List<(IEnumerator, float)>();
 		static Action build;
 		internal static bool reload;
 
@@ -144,7 +146,6 @@ namespace UnityEngine {
 			if (!reload) return;
 			reload = false;
 			objects.Clear();
-			coroutines.Clear();
 			build();
 		}
 
@@ -152,22 +153,19 @@ namespace UnityEngine {
 			.SelectMany(o => o.components.ToArray().OfType<MonoBehaviour>())
 			.Where(b => !reload && b.enabled && b.gameObject.activeInHierarchy);
 
-		internal static void Resume(IEnumerator routine) {
-			if (routine.MoveNext())
-				coroutines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
-		}
-
 		public static void Frame() {
 			Settle();
 			Time.deltaTime = step;
 			Time.time += step;
 			foreach (var b in Behaviours().Where(b => !b.started)) { b.started = true; b.Call("Start"); }
 			foreach (var b in Behaviours()) b.Call("Update");
-			foreach (var c in coroutines.ToArray()) {
-				if (reload || c.due > Time.time + step / 2) continue;
-				coroutines.Remove(c);
-				Resume(c.routine);
-			}
+			foreach (var b in Behaviours())
+				foreach (var c in b.coroutines.ToArray()) {
+					if (reload || c.due > Time.time + step / 2) continue;
+					b.coroutines.Remove(c);
+					b.StartCoroutine(c.routine);
+				}
+			Input.last = Input.held;
 			Settle();
 		}
 

@@ -152,6 +152,11 @@ public class JobTests {
 		AnswerRight();
 		Assert.False(Shown(ui.lifePhoneAnswer) || Shown(ui.connectingLable));
 		Assert.Equal("PhoneOff", ui.lifePhone.normalSprite);
+		Start(); // answered within the call
+		Click("play", "lifePhone", "yes");
+		AnswerRight();
+		Engine.Run(4);
+		Assert.False(Shown(ui.lifePhoneAnswer) || Shown(ui.phonePanel));
 	}
 
 	[Fact]
@@ -176,9 +181,12 @@ public class JobTests {
 		Program.Escape();
 		Assert.False(Shown(ui.surityPanel));
 		Click("play");
-		Program.Escape();
+		Input.held = KeyCode.Escape;
+		Click("no");
+		Input.held = KeyCode.None;
 		Assert.Contains("leave the game", ui.requestString.text);
-		Click("no", "home");
+		Assert.False(Shown(ui.surityPanel));
+		Click("home");
 		var before = ui;
 		Program.Click("yes");
 		Assert.Equal(1, PlayerPrefs.GetInt("AdOnLoad"));
