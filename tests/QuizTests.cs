@@ -7,7 +7,7 @@ using Xunit;
 // The engine and the game hold static state, so the tests run one at a time, each on a fresh scene.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class QuizTests {
 	readonly StringWriter console = new StringWriter();
 	string Log => console.ToString();
 	static UIManager ui => UIManager.instance;
@@ -16,7 +16,7 @@ public class JobTests {
 	static string Option(int index) => "option" + "ABCD"[index];
 	static bool Shown(Component component) => component.gameObject.activeSelf;
 
-	public JobTests() {
+	public QuizTests() {
 		File.Delete(PlayerPrefs.file);
 		Console.SetOut(console);
 		Start();
