@@ -367,7 +367,7 @@ public class UIManager : MonoBehaviour {
 			}
 		case 2:
 			{
-				StartCoroutine(onSurePhoneOFriend());
+				StartCoroutine(onSurePhoneAFriend());
 				// The flag is set right after the coroutine starts, not when it finishes, so
 				// resetAlphas can clean up even if the call is still running.
 				lifePhoneUsed = true;
@@ -548,7 +548,7 @@ public class UIManager : MonoBehaviour {
 
 	}
 	
-	IEnumerator onSurePhoneOFriend()
+	IEnumerator onSurePhoneAFriend()
 	{
 
 		phonePanel.gameObject.SetActive (true);
